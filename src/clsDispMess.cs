@@ -101,7 +101,8 @@ namespace rz30PlgConvOne
 
         /// <summary>
         /// Each instance can be shown only once, and a second call throws. The call blocks until
-        /// the dialog's first Activated event, so frm exists and accepts Invoke once this returns.
+        /// the dialog's first Activated or Shown event, so frm exists and accepts Invoke once this
+        /// returns.
         /// </summary>
         public void Show()
         {
@@ -131,6 +132,8 @@ namespace rz30PlgConvOne
         {
             frm = new frmMess();
             frm.Activated += new EventHandler(frm_Activated);
+            // Mono raises no Activated without a window manager, and now and then misses it with one.
+            frm.Shown += new EventHandler(frm_Activated);
 
             // Values set before Show are only stored, because frm was still null then, so they are
             // copied in here.
@@ -139,6 +142,7 @@ namespace rz30PlgConvOne
             this.frm.txt_Message.Text = this._message;
 
             frm.ShowDialog();
+            frm.Dispose();
         }
         private void SetTitle()
         {
@@ -191,7 +195,8 @@ namespace rz30PlgConvOne
         }
 
         /// <summary>
-        /// Closing the form ends ShowDialog, which lets Run return and the thread finish.
+        /// Closing the form ends ShowDialog, which lets Run dispose the form and return, and the
+        /// thread finish.
         /// </summary>
         public void Close()
         {
@@ -207,8 +212,8 @@ namespace rz30PlgConvOne
 
         private void frm_Activated(object sender, EventArgs e)
         {
-            // The handler is removed first so that only the first activation releases Show, and
-            // later Activate calls from Message do nothing here.
+            // The handler is removed first so that later Activate calls from Message do nothing
+            // here; whichever of Activated and Shown comes first releases Show.
             frm.Activated -= new EventHandler(this.frm_Activated);
             startEvent.Set();
         }
