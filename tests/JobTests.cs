@@ -1,0 +1,102 @@
+using System;
+using System.Data;
+using System.Linq;
+using Xunit;
+
+namespace rz30PlgConvOne.Tests
+{
+	public class JobTests : HostTest
+	{
+		[Fact]
+		public void J2_取込データをレセプト個別に変換する()
+		{
+			Import imp = new Import(9001);
+			int a = imp.Claim(2, month: 42705, birth: 3250415);
+			imp.Disease(a, 1, 2500013, 4260601, outcome: 1);
+			imp.Procedure(a, 1, "114009210");
+			int b = imp.Claim(5, birth: 4010108, inpatient: 4300410);
+			using (Dialogs d = new Dialogs())
+			{
+				Assert.Equal(1, Host.Run());
+				Assert.Empty(d.Messages);
+			}
+			DataRow ra = Host.One(a), rb = Host.One(b);
+			Assert.Equal(new object[] { 65, new DateTime(2014, 6, 1), new DateTime(2015, 5, 1), 0, 1, 1 },
+				new[] { ra["年齢"], ra["疾病０１_糖尿病"], ra["疾病０２_インスリン"], ra["入院外来"], ra["転帰"], ra["有無_生活習慣病"] });
+			Assert.Equal(new object[] { 30, DBNull.Value, DBNull.Value, 1, DBNull.Value, 0 },
+				new[] { rb["年齢"], rb["疾病０１_糖尿病"], rb["疾病０２_インスリン"], rb["入院外来"], rb["転帰"], rb["有無_生活習慣病"] });
+			Assert.Equal(1, Host.Count("rz20_レセプト取込管理", "\"id\" = 9001 and \"レセプト個別登録年月日\" is not null"));
+			Assert.Equal(0, Host.Count("pg_tables", "tablename like 'rz20_temp_%'"));
+		}
+
+		[Fact]
+		public void J3_変換対象がなければ知らせて終わる()
+		{
+			long before = Host.Count("rz20_レセプト個別");
+			using (Dialogs d = new Dialogs())
+			{
+				Assert.Equal(0, Host.Run());
+				Assert.Equal(new[] { "変換対象データがありません。処理を終了します。" }, d.Messages);
+			}
+			Assert.Equal(before, Host.Count("rz20_レセプト個別"));
+		}
+
+		[Fact]
+		public void J4_不具合があれば一覧を示して取込データを削除する()
+		{
+			Import imp = new Import(9002, prefecture: "99");
+			int a = imp.Claim(2);
+			imp.Disease(a, 1, 2500013, 4300401);
+			imp.Procedure(a, 1, "114009210");
+			Host.Exec("insert into \"rz20_レセプトコメント\" values (@p0, @p1, 1), (@p2, @p1, 2)", a * 10 + 1, a, a * 10 + 2);
+			using (Dialogs d = new Dialogs())
+			{
+				Assert.Equal(0, Host.Run());
+				Assert.Equal("行番号", d.Errors.Columns[0].ColumnName);
+				Assert.Equal(new object[] { 1, "都道府県が不正です。" }, Assert.Single(d.Errors.Rows.Cast<DataRow>()).ItemArray);
+			}
+			Assert.Equal(0, Host.Count("rz20_レセプト取込管理", "\"id\" = 9002"));
+			Assert.Equal(0, Host.Count("rz20_レセプト取込医療薬局機関", "\"id\" = 9002"));
+			Assert.Equal(0, Host.Count("rz20_レセプト取込医科共通", "\"id\" = @p0", a));
+			foreach (string t in new[] { "rz20_レセプト保険者", "rz20_レセプト傷病名", "rz20_レセプト診療行為" })
+				Assert.Equal(0, Host.Count(t, "\"レセプト共通id\" = @p0", a));
+			// a child row whose 処理区分 is not 1 stays
+			Assert.Equal(1, Host.Count("rz20_レセプトコメント", "\"レセプト共通id\" = @p0", a));
+			Assert.Equal(0, Host.Count("rz20_レセプト個別取込対応", "\"レセプト共通id\" = @p0", a));
+		}
+
+		[Fact]
+		public void J5_引数0なら検査せずに変換する()
+		{
+			int a = new Import(9003, prefecture: "99").Claim(2);
+			using (Dialogs d = new Dialogs())
+			{
+				Assert.Equal(1, Host.Run("0"));
+				Assert.Null(d.Errors);
+			}
+			Assert.Equal(991234567, Host.One(a)["医療機関コード"]);
+		}
+
+		[Fact]
+		public void J6_失敗を伝えて変換しない()
+		{
+			Assert.Throws<ArgumentNullException>(() => new rzPlugin().doExec(null));
+			new Import(9004).Claim(2);
+			Host.Exec("alter table \"rz20_レセプト取込医科共通\" rename to \"rz20_test_退避\"");
+			try
+			{
+				using (Dialogs d = new Dialogs())
+				{
+					Assert.Equal(0, Host.Run());
+					Assert.StartsWith("アプリケーションエラーが発生しました。(", Assert.Single(d.Messages));
+				}
+			}
+			finally
+			{
+				Host.Exec("alter table \"rz20_test_退避\" rename to \"rz20_レセプト取込医科共通\"");
+			}
+			Assert.Equal(1, Host.Count("rz20_レセプト取込管理", "\"id\" = 9004 and \"レセプト個別登録年月日\" is null"));
+			Assert.Equal(0, Host.Count("pg_tables", "tablename like 'rz20_temp_%'"));
+		}
+	}
+}
