@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Npgsql;
@@ -20,9 +22,36 @@ namespace rz30PlgConvOne.Tests
 	{
 		public static int Run(params string[] args)
 		{
+			return Call(new PluginParameter { 団体 = new rz20団体(), args = args });
+		}
+
+		// Like a host program, calls the plug-in from one STA thread of its own, the same every time.
+		public static int Call(PluginParameter pa)
+		{
 			rzPlugin plugin = new rzPlugin();
-			plugin.doExec(new PluginParameter { 団体 = new rz20団体(), args = args });
+			Exception error = null;
+			using (ManualResetEventSlim done = new ManualResetEventSlim())
+			{
+				calls.Add(() =>
+				{
+					try { plugin.doExec(pa); }
+					catch (Exception e) { error = e; }
+					finally { done.Set(); }
+				});
+				done.Wait();
+			}
+			if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
 			return plugin.Status;
+		}
+
+		private static readonly BlockingCollection<Action> calls = new BlockingCollection<Action>();
+
+		static Host()
+		{
+			Thread t = new Thread(() => { foreach (Action call in calls.GetConsumingEnumerable()) call(); });
+			t.IsBackground = true;
+			t.SetApartmentState(ApartmentState.STA);
+			t.Start();
 		}
 
 		public static DataTable Query(string sql, params object[] args)
@@ -119,8 +148,8 @@ namespace rz30PlgConvOne.Tests
 		}
 	}
 
-	// Answers the plug-in's dialogs as a user would: reads and OKs each message box, reads the error
-	// list and clicks 閉じる on it.
+	// Answers the plug-in's dialogs as a user would: reads each message box and presses OK, reads
+	// the error list and clicks 閉じる, each a second after it has come up.
 	sealed class Dialogs : IDisposable
 	{
 		public readonly List<string> Messages = new List<string>();
@@ -141,27 +170,31 @@ namespace rz30PlgConvOne.Tests
 
 		private void Watch()
 		{
-			HashSet<Form> done = new HashSet<Form>();
+			Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
 			while (!stop)
 			{
 				Thread.Sleep(200);
 				Form[] forms;
 				try { forms = Application.OpenForms.Cast<Form>().ToArray(); }
 				catch (InvalidOperationException) { continue; }
-				foreach (Form f in forms.Where(x => x.IsHandleCreated && !done.Contains(x)))
+				foreach (Form f in forms.Where(x => x.IsHandleCreated && x.Visible))
 				{
-					if (f.GetType().Name == "MessageBoxForm")
+					bool box = f.GetType().Name == "MessageBoxForm";
+					if (!box && !(f is frmError)) continue;
+					if (!seen.ContainsKey(f))
 					{
-						lock (Messages) Messages.Add((string)Field(f, "msgbox_text"));
-						f.BeginInvoke(new MethodInvoker(() => f.DialogResult = DialogResult.OK));
+						seen[f] = DateTime.Now;
+						if (box) lock (Messages) Messages.Add((string)Field(f, "msgbox_text"));
+						else Errors = (DataTable)((DataGridView)Field(f, "dGV_Error")).DataSource;
 					}
-					else if (f is frmError)
+					if (DateTime.Now - seen[f] < TimeSpan.FromSeconds(1)) continue;
+					seen[f] = DateTime.Now;
+					try
 					{
-						Errors = (DataTable)((DataGridView)Field(f, "dGV_Error")).DataSource;
-						f.BeginInvoke(new MethodInvoker(() => ((Button)Field(f, "btn_Close")).PerformClick()));
+						if (box) f.BeginInvoke(new MethodInvoker(() => f.DialogResult = DialogResult.OK));
+						else f.BeginInvoke(new MethodInvoker(() => ((Button)Field(f, "btn_Close")).PerformClick()));
 					}
-					else continue;
-					done.Add(f);
+					catch (InvalidOperationException) { }
 				}
 			}
 		}

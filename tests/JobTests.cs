@@ -80,7 +80,7 @@ namespace rz30PlgConvOne.Tests
 		[Fact]
 		public void J6_失敗を伝えて変換しない()
 		{
-			Assert.Throws<ArgumentNullException>(() => new rzPlugin().doExec(null));
+			Assert.Throws<ArgumentNullException>(() => Host.Call(null));
 			new Import(9004).Claim(2);
 			Host.Exec("alter table \"rz20_レセプト取込医科共通\" rename to \"rz20_test_退避\"");
 			try
