@@ -23,24 +23,14 @@ namespace rz20simple
 			return run(sql, true);
 		}
 
-		// The last statement's result set.
 		public static DataTable doSqlQuery(string sql)
 		{
 			DataTable tbl = new DataTable();
 			use(cn =>
 			{
-				string[] stmts = TsqlToPg.Translate(sql);
-				for (int i = 0; i < stmts.Length; i++)
-				{
-					using (NpgsqlCommand cmd = new NpgsqlCommand(stmts[i], cn))
-					{
-						if (i < stmts.Length - 1)
-							cmd.ExecuteNonQuery();
-						else
-							using (NpgsqlDataReader rd = cmd.ExecuteReader())
-								tbl.Load(rd);
-					}
-				}
+				using (NpgsqlCommand cmd = new NpgsqlCommand(string.Join(";", TsqlToPg.Translate(sql)), cn))
+				using (NpgsqlDataReader rd = cmd.ExecuteReader())
+					tbl.Load(rd);
 			});
 			return tbl;
 		}
