@@ -110,8 +110,9 @@ namespace rz30PlgConvOne
 		
 		private void runEnd() {
 			this.dspMess.Message = "一時テーブルを削除しています。";
-			this.mkTbl.dropTempTable();
-			this.dspMess.Close();
+			// The dialog is closed even when the drop fails; the error still goes to main's handler.
+			try { this.mkTbl.dropTempTable(); }
+			finally { this.dspMess.Close(); }
 		}
 	}
 }

@@ -1,6 +1,9 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Npgsql;
 using Xunit;
 
 namespace rz30PlgConvOne.Tests
@@ -94,6 +97,27 @@ namespace rz30PlgConvOne.Tests
 			finally
 			{
 				Host.Exec("alter table \"rz20_test_退避\" rename to \"rz20_レセプト取込医科共通\"");
+			}
+			// With the database unreachable both the work and the cleanup fail, and the progress
+			// dialog is still closed.
+			string db = Environment.GetEnvironmentVariable("RZ20_DB");
+			Environment.SetEnvironmentVariable("RZ20_DB", new NpgsqlConnectionStringBuilder(db) { Port = 1 }.ConnectionString);
+			try
+			{
+				using (Dialogs d = new Dialogs())
+				{
+					Assert.Equal(0, Host.Run());
+					Assert.Equal(2, d.Messages.Count(m => m.StartsWith("アプリケーションエラーが発生しました。(")));
+				}
+				Assert.True(SpinWait.SpinUntil(() =>
+				{
+					try { return !Application.OpenForms.OfType<frmMess>().Any(); }
+					catch (InvalidOperationException) { return false; }
+				}, 5000));
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("RZ20_DB", db);
 			}
 			Assert.Equal(1, Host.Count("rz20_レセプト取込管理", "\"id\" = 9004 and \"レセプト個別登録年月日\" is null"));
 			Assert.Equal(0, Host.Count("pg_tables", "tablename like 'rz20_temp_%'"));
