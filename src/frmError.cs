@@ -21,11 +21,15 @@ namespace rz30PlgConvOne
             {
                 dGV_Error.DataSource = dtbl;
                 // Column 1 is メッセージ, the second column selected by clsCheckData, widened so the
-                // message text fits.
-                if (dGV_Error.Columns.Count > 0)
+                // message text fits. The grid may make its columns only when the form loads, so the
+                // width is set then.
+                Load += delegate
                 {
-                    dGV_Error.Columns[1].Width = 500;
-                }
+                    if (dGV_Error.Columns.Count > 0)
+                    {
+                        dGV_Error.Columns[1].Width = 500;
+                    }
+                };
 
             }
             // TopMost keeps the list in front of other windows when it opens.
