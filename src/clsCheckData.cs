@@ -74,11 +74,11 @@ namespace rz30PlgConvOne
             sb.Append("select ");
             sb.Append(" [z].[取込ファイル行番号] as [管理行番号],[a].[行番号],[a].[枝番号],[a].[レコード識別番号] ");
             // The value must read as five digits whose first digit, the era in the message, is 1
-            // to 4. For example, 43004 passes both tests and is then given to mmレセプト年月.
+            // to 5. For example, 43004 passes both tests and is then given to mmレセプト年月.
             sb.Append(",case when [a].[請求年月] is null then '請求年月が未設定です。' ");
             sb.Append("      when len(cast([a].[請求年月] as varchar)) <> 5 then '請求年月が不正です。' ");
             sb.Append("      when substring(cast([a].[請求年月] as varchar),1,1) < '1' ");
-            sb.Append("        or substring(cast([a].[請求年月] as varchar),1,1) > '4' ");
+            sb.Append("        or substring(cast([a].[請求年月] as varchar),1,1) > '5' ");
             sb.Append("           then '請求年月の元号が不正です。'");
             // A null from mmレセプト年月 is reported as an invalid year-month.
             sb.Append("      when [dbo].[mmレセプト年月]([a].[請求年月]) is null then '請求年月が不正です。'");
@@ -127,7 +127,7 @@ namespace rz30PlgConvOne
             sb.Append(",case when [a].[診療年月] is null then '診療年月が未設定です。'");
             sb.Append("      when len(cast([a].[診療年月] as varchar)) <> 5 then '診療年月が不正です。'");
             sb.Append("      when substring(cast([a].[診療年月] as varchar),1,1) < '1' ");
-            sb.Append("        or substring(cast([a].[診療年月] as varchar),1,1) > '4' ");
+            sb.Append("        or substring(cast([a].[診療年月] as varchar),1,1) > '5' ");
             sb.Append("           then '診療年月の元号が不正です。'");
             sb.Append("      when [dbo].[mmレセプト年月]([a].[診療年月]) is null then '診療年月が不正です。'");
             // When no facility row is joined, b.請求年月 is null and this when never fires.
@@ -198,7 +198,7 @@ namespace rz30PlgConvOne
             // Here the era test runs before the length test, so a bad first digit is reported as
             // an era error even when the length is also wrong.
             sb.Append("      when substring(cast([a].[生年月日] as varchar),1,1) < '1' ");
-            sb.Append("        or substring(cast([a].[生年月日] as varchar),1,1) > '4' ");
+            sb.Append("        or substring(cast([a].[生年月日] as varchar),1,1) > '5' ");
             sb.Append("           then '生年月日の元号が不正です。'");
             sb.Append("      when len(cast([a].[生年月日] as varchar)) <> 7 then '生年月日が不正です。'");
             sb.Append("      when [dbo].[mmレセプト年月日]([a].[生年月日]) is null then '生年月日が不正です。'");
@@ -225,7 +225,7 @@ namespace rz30PlgConvOne
             // field is optional.
             sb.Append(",case when len(cast([a].[入院年月日] as varchar)) <> 7 then '入院年月日が不正です。'");
             sb.Append("      when substring(cast([a].[入院年月日] as varchar),1,1) < '1' ");
-            sb.Append("        or substring(cast([a].[入院年月日] as varchar),1,1) > '4' ");
+            sb.Append("        or substring(cast([a].[入院年月日] as varchar),1,1) > '5' ");
             sb.Append("           then '入院年月日の元号が不正です。'");
             sb.Append("      when [dbo].[mmレセプト年月日]([a].[入院年月日]) is null then '入院年月日が不正です。'");
             sb.Append("      when [a].[入院年月日] / 100 > [a].[診療年月] then '入院年月日が診療年月より未来です。'");
@@ -312,7 +312,7 @@ namespace rz30PlgConvOne
             sb.Append(" [z].[取込ファイル行番号] as [管理行番号],[a].[行番号],[a].[枝番号],[a].[レコード識別番号] ");
             sb.Append(",case when [a].[診療開始日] is null then '診療開始日が未設定です。' ");
             sb.Append("      when substring(cast([a].[診療開始日] as varchar),1,1) < '1' ");
-            sb.Append("        or substring(cast([a].[診療開始日] as varchar),1,1) > '4' ");
+            sb.Append("        or substring(cast([a].[診療開始日] as varchar),1,1) > '5' ");
             sb.Append("           then '診療開始日の元号が不正です。' ");
             sb.Append("      when len(cast([a].[診療開始日] as varchar)) <> 7 then '診療開始日が不正です。' ");
             sb.Append("      when [dbo].[mmレセプト年月日]([a].[診療開始日]) is null then '診療開始日が不正です。' ");

@@ -921,11 +921,12 @@ internal class clsMakeTable
         sb.Append("set @m = (@rzdate / 100) % 100;  ");
         sb.Append("set @y = (@rzdate / 10000) % 100;  ");
         // The branches are checked from the largest down, so only the leading digit picks the
-        // offset, and any value above 4000000 (including a leading 5 or higher) takes the first
-        // offset. For 4300115 that gives y = 30 + 1988 = 2018.
+        // offset, and any value above 5000000 (including a leading 6 or higher) takes the first
+        // offset. For 4300115 that gives y = 30 + 1988 = 2018, and for 5010501 y = 1 + 2018 = 2019.
         sb.Append("set @y = case   ");
         // A value of 1000000 or less matches no branch, so @y becomes NULL. The string
         // concatenation below is then NULL, ISDATE returns 0, and the function returns NULL.
+        sb.Append("when @rzdate > 5000000 then @y + 2018   ");
         sb.Append("when @rzdate > 4000000 then @y + 1988   ");
         sb.Append("when @rzdate > 3000000 then @y + 1925   ");
         sb.Append("when @rzdate > 2000000 then @y + 1911   ");

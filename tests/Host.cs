@@ -111,12 +111,12 @@ namespace rz30PlgConvOne.Tests
 	{
 		public readonly int Id;
 
-		public Import(int id, string prefecture = "13")
+		public Import(int id, string prefecture = "13", int billed = 43005)
 		{
 			Id = id;
 			Host.Exec("insert into \"rz20_レセプト取込管理\"(\"id\",\"取込ファイル行番号\") values (@p0, 1)", id);
 			Host.Exec("insert into \"rz20_レセプト取込医療薬局機関\"(\"id\",\"行番号\",\"都道府県\",\"医療機関コード\","
-				+ "\"医療機関名称\",\"請求年月\") values (@p0, 1, @p1, '1234567', '試験病院', 43005)", id, prefecture);
+				+ "\"医療機関名称\",\"請求年月\") values (@p0, 1, @p1, '1234567', '試験病院', @p2)", id, prefecture, billed);
 		}
 
 		// A claim at file line `line` (its id is Id * 100 + line), with an insurer (HO) row unless

@@ -18,6 +18,10 @@ namespace rz30PlgConvOne.Tests
 			imp.Disease(a, 1, 2500013, 4260601, outcome: 1);
 			imp.Procedure(a, 1, "114009210");
 			int b = imp.Claim(5, birth: 4010108, inpatient: 4300410);
+			// 令和 (era 5) dates pass the check and convert from 2019 on.
+			Import reiwa = new Import(9008, billed: 50106);
+			int c = reiwa.Claim(2, month: 50105, birth: 5010501, inpatient: 5010510);
+			reiwa.Disease(c, 1, 2500013, 5010502);
 			using (Dialogs d = new Dialogs())
 			{
 				Assert.Equal(1, Host.Run());
@@ -28,6 +32,9 @@ namespace rz30PlgConvOne.Tests
 				new[] { ra["年齢"], ra["疾病０１_糖尿病"], ra["疾病０２_インスリン"], ra["入院外来"], ra["転帰"], ra["有無_生活習慣病"] });
 			Assert.Equal(new object[] { 30, DBNull.Value, DBNull.Value, 1, DBNull.Value, 0 },
 				new[] { rb["年齢"], rb["疾病０１_糖尿病"], rb["疾病０２_インスリン"], rb["入院外来"], rb["転帰"], rb["有無_生活習慣病"] });
+			DataRow rc = Host.One(c);
+			Assert.Equal(new object[] { new DateTime(2019, 6, 1), new DateTime(2019, 5, 1), new DateTime(2019, 5, 1), new DateTime(2019, 5, 10), new DateTime(2019, 5, 2) },
+				new[] { rc["請求年月"], rc["診療年月"], rc["生年月日"], rc["入院年月日"], rc["疾病０１_糖尿病"] });
 			Assert.Equal(1, Host.Count("rz20_レセプト取込管理", "\"id\" = 9001 and \"レセプト個別登録年月日\" is not null"));
 			Assert.Equal(0, Host.Count("pg_tables", "tablename like 'rz20_temp_%'"));
 		}

@@ -22,7 +22,7 @@ namespace rz30PlgConvOne.Tests
 		public void 検査が項目ごとの不具合を行番号とともに返す()
 		{
 			Import imp = new Import(9005, prefecture: "1");
-			imp.Claim(2, month: 53004);
+			imp.Claim(2, month: 63004);
 			imp.Claim(3, name: new string('あ', 21));
 			imp.Claim(4, sex: 3);
 			imp.Claim(5, birth: 4300501);
