@@ -63,6 +63,7 @@ namespace rz30PlgConvOne
                     frmErr.Text = "エラーメッセージ";
                     frmErr.lbl_Title.Text = "変換元のデータに不具合内容があります。";
                     frmErr.ShowDialog();
+                    frmErr.Dispose();
                     //変換ファイル削除
 
                     this.dspMess.Message = "取込レセプトデータを削除しています。";
