@@ -37,8 +37,6 @@ namespace rz30PlgConvOne
             // Each inner block checks one table for one group of fields and keeps only rows whose
             // CASE gave a message. The blocks are joined with union, and the outer select turns
             // them into file line numbers.
-            DataTable rtn = new DataTable();
-
             StringBuilder sb = new StringBuilder();
             // At most 100 problems come back, and any further ones are left out.
             sb.Append("select top 100 ");
@@ -334,8 +332,7 @@ namespace rz30PlgConvOne
 
             // The result has two columns, 行番号 then メッセージ, and frmError widens column 1 on that
             // basis.
-            rtn = mm40Database.doSqlQuery(sb.ToString());
-            return rtn;
+            return mm40Database.doSqlQuery(sb.ToString());
 
         }
     }

@@ -50,9 +50,8 @@ namespace rz30PlgConvOne
                     return;
                 }
 
-                DataTable TBL = new DataTable();
                 clsCheckData CData = new clsCheckData();
-                TBL = CData.getError();
+                DataTable TBL = CData.getError();
 
                 // Any error row blocks the conversion: the errors are shown, the imported data is
                 // deleted, and the status stays 0.
@@ -86,7 +85,7 @@ namespace rz30PlgConvOne
                     MONE.execIns個別();
 
                     //ステータスを変換した'1'に
-                    rzPlugin.rzStatus = (int)1;
+                    rzPlugin.rzStatus = 1;
                 }
             }
 			catch(System.ApplicationException Exp) {
