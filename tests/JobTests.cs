@@ -11,7 +11,7 @@ namespace rz30PlgConvOne.Tests
 	public class JobTests : HostTest
 	{
 		[Fact]
-		public void J2_取込データをレセプト個別に変換する()
+		public void 取込データをレセプト個別に変換する()
 		{
 			Import imp = new Import(9001);
 			int a = imp.Claim(2, month: 42705, birth: 3250415);
@@ -40,7 +40,7 @@ namespace rz30PlgConvOne.Tests
 		}
 
 		[Fact]
-		public void J3_変換対象がなければ知らせて終わる()
+		public void 変換対象がなければ知らせて終わる()
 		{
 			long before = Host.Count("rz20_レセプト個別");
 			using (Dialogs d = new Dialogs())
@@ -52,7 +52,7 @@ namespace rz30PlgConvOne.Tests
 		}
 
 		[Fact]
-		public void J4_不具合があれば一覧を示して取込データを削除する()
+		public void 不具合があれば一覧を示して取込データを削除する()
 		{
 			Import imp = new Import(9002, prefecture: "99");
 			int a = imp.Claim(2);
@@ -76,7 +76,7 @@ namespace rz30PlgConvOne.Tests
 		}
 
 		[Fact]
-		public void J5_引数0なら検査せずに変換する()
+		public void 引数0なら検査せずに変換する()
 		{
 			int a = new Import(9003, prefecture: "99").Claim(2);
 			using (Dialogs d = new Dialogs())
@@ -88,7 +88,7 @@ namespace rz30PlgConvOne.Tests
 		}
 
 		[Fact]
-		public void J6_失敗を伝えて変換しない()
+		public void 失敗を伝えて変換しない()
 		{
 			Assert.Throws<ArgumentNullException>(() => Host.Call(null));
 			new Import(9004).Claim(2);
